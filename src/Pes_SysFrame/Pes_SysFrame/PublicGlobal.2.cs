@@ -199,7 +199,7 @@ namespace Pes_SysFrame
                 {
                     if (type == "1")
                     {
-                        str_sql = "Update Pes_Cust_Regst set Pe_Type='0' and Cmpny_Id='" + QuoteSqlText(cmpny_id) + "' where Regst_Cde='" + QuoteSqlText(regst_cde) + "' and Pe_Type='1' ";
+                        str_sql = "Update Pes_Cust_Regst set Pe_Type='1', Cmpny_Id='" + QuoteSqlText(cmpny_id) + "' where Regst_Cde='" + QuoteSqlText(regst_cde) + "' and Pe_Type='0' ";
                         if (PublicDataBase._HisConn.ExecuteUpdateDataCmd(str_sql) < 0)
                         {
                             return false;
@@ -336,7 +336,7 @@ namespace Pes_SysFrame
         public static decimal getPes_PkgPrc(string pkg_cde)
         {
             decimal rtn_value = 0;
-            string str_sql = "Select 　sum((select PE_ITEM_PRC FROM pes_mst_item where Pe_Item_Cde = a.Pe_Item_Cde)) tot from Pes_Mst_Pkg_Item a where Pkg_Cde='" + QuoteSqlText(pkg_cde) + "'";
+            string str_sql = "Select sum((select PE_ITEM_PRC FROM pes_mst_item where Pe_Item_Cde = a.Pe_Item_Cde)) tot from Pes_Mst_Pkg_Item a where Pkg_Cde='" + QuoteSqlText(pkg_cde) + "'";
             DataSet ds = PublicDataBase._HisConn.ExecuteSelectCmd(str_sql);
             if (ds.Tables[0].Rows.Count > 0)
             {

@@ -731,6 +731,10 @@ namespace Pes_SysFrame
                 {
                     para[i].OBJ = OraPara[i].Value;
                 }
+                else if (para[i].InOut == "RETRUNVALUE" && OraPara[i] != null)
+                {
+                    vReturn = OraPara[i].Value;
+                }
             }
             cmdTemp.Parameters.Clear();
         }
