@@ -12,7 +12,7 @@ namespace System.Data.OracleClient
 {
     public enum OracleType { Char, DateTime, Int32, Number, VarChar }
 
-    public sealed class OracleConnection : IDisposable
+    public sealed class OracleConnection
     {
         internal readonly MySqlConnection Inner = new MySqlConnection();
 
@@ -47,8 +47,6 @@ namespace System.Data.OracleClient
 
         public OracleTransaction BeginTransaction(IsolationLevel isolationLevel) =>
             new OracleTransaction(this, Inner.BeginTransaction(isolationLevel));
-
-        public void Dispose() => Inner.Dispose();
     }
 
     public sealed class OracleTransaction : IDisposable
@@ -89,7 +87,7 @@ namespace System.Data.OracleClient
 
     public sealed class OracleParameterCollection : Collection<OracleParameter> { }
 
-    public sealed class OracleCommand : IDisposable
+    public sealed class OracleCommand
     {
         internal readonly MySqlCommand Inner;
         private OracleConnection connection;
@@ -192,8 +190,6 @@ namespace System.Data.OracleClient
                 default: return Convert.ToString(value, CultureInfo.InvariantCulture);
             }
         }
-
-        public void Dispose() => Inner.Dispose();
     }
 
     public sealed class OracleDataAdapter

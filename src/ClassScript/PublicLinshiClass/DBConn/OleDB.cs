@@ -1,17 +1,11 @@
 namespace Pes_SysFrame
 {
     /// <summary>
-    /// OleDB 数据库连接（连接参数取自配置文件）
+    /// OleDB 数据库连接（连接参数取自配置文件，读法同 OracleDB）
     /// </summary>
     public class OleDB
     {
-        private string HOST;
-        private string Password;
-        private string Pooling;
-        private string PORT;
-        private string PROTOCOL;
-        private string SID;
-        private string UserId;
+        private OracleDB ConnSetting;
 
         /// <summary>
         /// 构造函数
@@ -20,13 +14,7 @@ namespace Pes_SysFrame
         /// <param name="Section">配置节</param>
         public OleDB(string IniFilePath, string Section)
         {
-            HOST = PublicGlobal.ReadString(IniFilePath, Section, "HOST", "");
-            Password = PublicGlobal.ReadString(IniFilePath, Section, "Password", "");
-            Pooling = PublicGlobal.ReadString(IniFilePath, Section, "Pooling", "false");
-            PORT = PublicGlobal.ReadString(IniFilePath, Section, "PORT", "1521");
-            PROTOCOL = PublicGlobal.ReadString(IniFilePath, Section, "PROTOCOL", "TCP");
-            SID = PublicGlobal.ReadString(IniFilePath, Section, "SID", "his");
-            UserId = PublicGlobal.ReadString(IniFilePath, Section, "UserId", "his");
+            ConnSetting = new OracleDB(IniFilePath, Section);
         }
     }
 }

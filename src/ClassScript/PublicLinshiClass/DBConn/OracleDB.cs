@@ -731,7 +731,7 @@ namespace Pes_SysFrame
                 {
                     para[i].OBJ = OraPara[i].Value;
                 }
-                else if (para[i].InOut == "RETRUNVALUE" && OraPara[i] != null)
+                else if (para[i].InOut == "RETRUNVALUE")
                 {
                     vReturn = OraPara[i].Value;
                 }
