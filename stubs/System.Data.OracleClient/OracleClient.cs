@@ -151,7 +151,8 @@ namespace System.Data.OracleClient
                     read.Append(',').Append(name);
                 }
             }
-            string call = (function ? "SET @ora_ret=" : "CALL ") + CommandText + "(" + args + ")";
+            string procedure = CommandText;
+            string call = (function ? "SET @ora_ret=" : "CALL ") + procedure + "(" + args + ")";
             Inner.CommandText = (set.Length > 0 ? set + ";" : "") + call + (read.Length > 0 ? ";SELECT " + read.ToString(1, read.Length - 1) : "");
             try
             {
@@ -172,7 +173,7 @@ namespace System.Data.OracleClient
             }
             finally
             {
-                Inner.CommandText = CommandText;
+                Inner.CommandText = procedure;
             }
         }
 
