@@ -96,6 +96,11 @@ namespace Pes_SysFrame.Tests
             Exec("insert into Sys_Dict (Dict_Id, Parent_Id, Dict_Value) values ('T4-3', 'T4', 'after')");
             Assert.Equal("T4-2:committed T4-3:after", DictIds(other, "T4"));
             other.OracleDisConnect();
+
+            // A closed connection connects before its transaction starts.
+            other.BeginOracleTrans(IsolationLevel.Serializable);
+            other.RollbackOracleTrans();
+            other.OracleDisConnect();
         }
 
         [Fact]

@@ -72,6 +72,7 @@ namespace Pes_SysFrame.Tests
             string cipher = EncryptString("his密码");
             Assert.NotEqual("his密码", cipher);
             Assert.Equal("his密码", DecryptString(cipher));
+            Assert.NotEqual(cipher, EncryptString("his密码"));
         }
 
         [Fact]

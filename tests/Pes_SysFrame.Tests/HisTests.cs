@@ -69,6 +69,7 @@ namespace Pes_SysFrame.Tests
             Assert.False(judgeFee_All("R21D"));
             Assert.False(judgeFee_All(""));
             Assert.True(judgeFee("P21B"));
+            Assert.False(judgeFee("P21X"));
             Assert.True(judgeFee_All_2("R21B"));
             Assert.False(judgeFee_All_2("R21C"));
             Assert.False(judgeFee_All_2("R21E"));
@@ -213,6 +214,7 @@ namespace Pes_SysFrame.Tests
                  "insert into Pes_Ord_Corr_Prc values ('K26', 'I26A', 'PR26B', 'N')");
 
             Assert.Equal(55.5m, getPes_PkgPrc("K26"));
+            Assert.Equal(0m, getPes_PkgPrc("K26X"));
             Assert.Equal(16m, getPesItemPrc("K26", "I26A"));
             Assert.Equal(35.5m, getPeItemPrc("I26B"));
             Assert.Equal(0m, getPeItemPrc("I26X"));

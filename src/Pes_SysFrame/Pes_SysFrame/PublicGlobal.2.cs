@@ -336,7 +336,7 @@ namespace Pes_SysFrame
         public static decimal getPes_PkgPrc(string pkg_cde)
         {
             decimal rtn_value = 0;
-            string str_sql = "Select sum((select PE_ITEM_PRC FROM pes_mst_item where Pe_Item_Cde = a.Pe_Item_Cde)) tot from Pes_Mst_Pkg_Item a where Pkg_Cde='" + QuoteSqlText(pkg_cde) + "'";
+            string str_sql = "Select nvl(sum((select PE_ITEM_PRC FROM pes_mst_item where Pe_Item_Cde = a.Pe_Item_Cde)),0) tot from Pes_Mst_Pkg_Item a where Pkg_Cde='" + QuoteSqlText(pkg_cde) + "'";
             DataSet ds = PublicDataBase._HisConn.ExecuteSelectCmd(str_sql);
             if (ds.Tables[0].Rows.Count > 0)
             {

@@ -126,7 +126,7 @@ namespace Pes_SysFrame
             bool flag = false;
             string strSql = "Select Chrg_Flg from Opd_Presc_Price where seq='" + EscapeSql(price_seq) + "'";
             DataSet ds = PublicDataBase._HisConn.ExecuteSelectCmd(strSql);
-            if (ds.Tables[0].Rows[0]["Chrg_Flg"].ToString() == "Y")
+            if (ds.Tables[0].Rows.Count > 0 && ds.Tables[0].Rows[0]["Chrg_Flg"].ToString() == "Y")
             {
                 flag = true;
             }

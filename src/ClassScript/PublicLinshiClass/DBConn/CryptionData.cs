@@ -5,12 +5,11 @@ using System.Text;
 namespace Pes_SysFrame
 {
     /// <summary>
-    /// 数据加密、解密类（AES 对称加密，密文为 Base64 文本）
+    /// 数据加密、解密类（AES 对称加密，每次加密取随机 IV，密文为 IV 与加密数据相连后的 Base64 文本）
     /// </summary>
     public class CryptionData
     {
         private byte[] Key;
-        private byte[] IV;
 
         /// <summary>
         /// 构造函数
@@ -19,7 +18,6 @@ namespace Pes_SysFrame
         public CryptionData(string sKey)
         {
             Key = SHA256.HashData(Encoding.UTF8.GetBytes(sKey));
-            IV = MD5.HashData(Encoding.UTF8.GetBytes(sKey));
         }
 
         /// <summary>
@@ -30,7 +28,12 @@ namespace Pes_SysFrame
             using (Aes aes = Aes.Create())
             {
                 aes.Key = Key;
-                return Convert.ToBase64String(aes.EncryptCbc(Encoding.UTF8.GetBytes(sText), IV));
+                byte[] iv = aes.IV;
+                byte[] cipher = aes.EncryptCbc(Encoding.UTF8.GetBytes(sText), iv);
+                byte[] data = new byte[iv.Length + cipher.Length];
+                iv.CopyTo(data, 0);
+                cipher.CopyTo(data, iv.Length);
+                return Convert.ToBase64String(data);
             }
         }
 
@@ -42,7 +45,9 @@ namespace Pes_SysFrame
             using (Aes aes = Aes.Create())
             {
                 aes.Key = Key;
-                return Encoding.UTF8.GetString(aes.DecryptCbc(Convert.FromBase64String(sText), IV));
+                byte[] data = Convert.FromBase64String(sText);
+                int ivLength = aes.BlockSize / 8;
+                return Encoding.UTF8.GetString(aes.DecryptCbc(data.AsSpan(ivLength), data.AsSpan(0, ivLength)));
             }
         }
     }

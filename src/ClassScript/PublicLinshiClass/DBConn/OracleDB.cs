@@ -303,6 +303,10 @@ namespace Pes_SysFrame
         /// <param name="isolationLevel">数据可见性</param>
         public void BeginOracleTrans(IsolationLevel isolationLevel)
         {
+            if (StatusHis == ConnectionState.Broken || StatusHis == ConnectionState.Closed)
+            {
+                ConnectOracle();
+            }
             try
             {
                 OracleTrans._Trans = OracleConn.BeginTrans(isolationLevel);
