@@ -270,8 +270,8 @@ namespace Pes_SysFrame
         {
             try
             {
-                FileStream fstr = new FileStream(aFileName, FileMode.Create);
-                BinaryWriter Bstr = new BinaryWriter(fstr);
+                using FileStream fstr = new FileStream(aFileName, FileMode.Create);
+                using BinaryWriter Bstr = new BinaryWriter(fstr);
                 for (int iLp = 0; iLp < bFile.Length; iLp++)
                 {
                     Bstr.Write(bFile[iLp]);

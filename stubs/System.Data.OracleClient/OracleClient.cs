@@ -87,7 +87,7 @@ namespace System.Data.OracleClient
 
     public sealed class OracleParameterCollection : Collection<OracleParameter> { }
 
-    public sealed class OracleCommand
+    public sealed class OracleCommand : IDisposable
     {
         internal readonly MySqlCommand Inner;
         private OracleConnection connection;
@@ -176,6 +176,8 @@ namespace System.Data.OracleClient
                 Inner.CommandText = procedure;
             }
         }
+
+        public void Dispose() => Inner.Dispose();
 
         private static object FromDb(object value, OracleType type)
         {

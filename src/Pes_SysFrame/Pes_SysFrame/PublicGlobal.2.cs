@@ -18,7 +18,7 @@ namespace Pes_SysFrame
         string p_ChkType, string p_Chk_Cde, string p_Desc, string p_Impress, string p_Chk_Dtl, string p_PatInfo,
         string p_Chi_Nm, string p_Dis_Nm, string p_PSSEQ, string p_dept_cde,string pinfo)
         {
-            OracleCommand _OracleCmd = new OracleCommand();
+            using OracleCommand _OracleCmd = new OracleCommand();
             _OracleCmd.Connection = PublicDataBase._HisConn._OracleConn;
             _OracleCmd.CommandText = "sprf.insertchk";
             _OracleCmd.CommandType = CommandType.StoredProcedure;
@@ -136,7 +136,7 @@ namespace Pes_SysFrame
         /// </summary>
         public static bool cancelAply_No(string aply_no)
         {
-            OracleCommand _OracleCmd = new OracleCommand();
+            using OracleCommand _OracleCmd = new OracleCommand();
             _OracleCmd.Connection = PublicDataBase._HisConn._OracleConn;
             _OracleCmd.CommandText = "sprf.updatechk";
             _OracleCmd.CommandType = CommandType.StoredProcedure;

@@ -643,7 +643,7 @@ namespace Pes_SysFrame
             string pPart_Nm)
         {
             pItem_Nm = pItem_Nm.Replace(",", "");
-            OracleCommand cmd = new OracleCommand();
+            using OracleCommand cmd = new OracleCommand();
             //连接
             cmd.Connection = PublicDataBase._HisConn._OracleConn;
             cmd.CommandText = "sprf.insertlab";

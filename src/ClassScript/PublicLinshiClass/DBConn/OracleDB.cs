@@ -583,16 +583,16 @@ namespace Pes_SysFrame
             string sUserSql = EscapeSqlLiteral(sUser);
             string sPackageNameSql = EscapeSqlLiteral(sPackageName);
 
-            if (sPackageName == "")
+            if (String.IsNullOrEmpty(sPackageName))
             {
-                if (sUser == "")
+                if (String.IsNullOrEmpty(sUser))
                     sgetListSql = "select object_name,package_name,argument_name,data_type,in_out from V_ARGUMENTS where object_name = '" + sProNameSql + "' and argument_name is not null order by position";
                 else
                     sgetListSql = "select object_name,package_name,argument_name,data_type,in_out from V_ARGUMENTS where object_name = '" + sProNameSql + "' and user_name = '" + sUserSql + "' and argument_name is not null order by position";
             }
             else
             {
-                if (sUser == "")
+                if (String.IsNullOrEmpty(sUser))
                     sgetListSql = "select object_name,package_name,argument_name,data_type,in_out from V_ARGUMENTS where object_name = '" + sProNameSql + "' and package_name = '" + sPackageNameSql + "' and argument_name is not null order by position";
                 else
                     sgetListSql = "select object_name,package_name,argument_name,data_type,in_out from V_ARGUMENTS where object_name = '" + sProNameSql + "' and user_name = '" + sUserSql + "' and package_name = '" + sPackageNameSql + "' and argument_name is not null order by position";
