@@ -42,7 +42,7 @@ namespace Pes_SysFrame
         {
             bool flag = false;
             string strSql;
-            strSql =strSql= "Select Nvl ((Select Chrg_Flg\r\n" +
+            strSql = "Select Nvl ((Select Chrg_Flg\r\n" +
                         "                        From Opd_Presc_Price\r\n" +
                         "                        Where Seq = A.Price_Seq), 'N') Chrg_Flg\r\n" +
                         "                        From Pes_Fee_Rec A\r\n" +
@@ -475,7 +475,7 @@ namespace Pes_SysFrame
         public static bool Pes_Rec_Item(string Regst_Cde, string Pe_Item_Cde, string Acnt_Div, string Acnt_Staf)
         {
             string ordinfo = getOrdInfo(Regst_Cde, Pe_Item_Cde, 0);
-            return InFeeList("0", Regst_Cde, ordinfo, Acnt_Div, Acnt_Staf, "", (decimal)-1001);
+            return InFeeList("0", Regst_Cde, ordinfo, Acnt_Div, Acnt_Staf, "", -1001);
         }
 
         public static bool Pec_CanclRec_Item(string Regst_Cde, string Pe_Item_Cde, string Acnt_Div, string Acnt_Staf)
