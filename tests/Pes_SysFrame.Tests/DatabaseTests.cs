@@ -9,7 +9,7 @@ using Xunit;
 namespace Pes_SysFrame.Tests
 {
     /// <summary>
-    /// Jobs 1-9: the database layer on the stand-in HIS database, reached as a program reaches it.
+    /// The database layer on the stand-in HIS database, reached as a program reaches it.
     /// </summary>
     public class DatabaseTests
     {

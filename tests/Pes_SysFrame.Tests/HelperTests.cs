@@ -8,7 +8,7 @@ using static Pes_SysFrame.PublicGlobal;
 namespace Pes_SysFrame.Tests
 {
     /// <summary>
-    /// Jobs 10-18: PublicGlobal's helpers that need no database.
+    /// PublicGlobal's helpers that need no database.
     /// </summary>
     public class HelperTests
     {

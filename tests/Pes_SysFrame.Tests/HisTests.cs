@@ -6,7 +6,7 @@ using static Pes_SysFrame.Tests.DatabaseTests;
 namespace Pes_SysFrame.Tests
 {
     /// <summary>
-    /// Jobs 19-27: PublicGlobal on the HIS database, each on rows of its own.
+    /// PublicGlobal on the HIS database, each on rows of its own.
     /// </summary>
     public class HisTests
     {
